@@ -127,6 +127,8 @@ public class gameplay : MonoBehaviour
        rotationnew=Quaternion.Euler(0f,0f,0f);
 	isGamOver=false;
 	isGameComplete=false;
+      if(!PlayerPrefs.HasKey("GH"))
+      	PlayerPrefsX.SetIntArray("GH",new int[15]);
       if(levelno<=5)
 	{
 		time=220;
