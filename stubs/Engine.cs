@@ -45,24 +45,29 @@ namespace UnityEngine
 				b.started = true;
 				Call (b, "Start");
 			}
-			foreach (MonoBehaviour b in All<MonoBehaviour> ().Where (b => b.started))
-				Call (b, "Update");
+			Phase ("Update");
 			foreach (MonoBehaviour b in All<MonoBehaviour> ())
 				b.RunInvokes ();
 			foreach (MonoBehaviour b in All<MonoBehaviour> ())
 				b.StepCoroutines ();
 			foreach (Animator a in All<Animator> ())
 				a.Step ();
-			foreach (MonoBehaviour b in All<MonoBehaviour> ().Where (b => b.started))
-				Call (b, "LateUpdate");
-			foreach (MonoBehaviour b in All<MonoBehaviour> ().Where (b => b.started))
-				Call (b, "OnGUI");
+			Phase ("LateUpdate");
+			Phase ("OnGUI");
 			Input.EndFrame ();
 			foreach (GameObject go in doomed.ToArray ())
 				Remove (go);
 			doomed.Clear ();
 			if (pendingLevel != -1)
 				Load ();
+		}
+
+		// Each started behaviour that is still enabled and active when its turn comes.
+		static void Phase (string message)
+		{
+			foreach (MonoBehaviour b in All<MonoBehaviour> ().Where (b => b.started))
+				if (b.enabled && b.gameObject.activeInHierarchy)
+					Call (b, message);
 		}
 
 		public static void Frames (int count)
