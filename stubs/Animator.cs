@@ -5,13 +5,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum AvatarTarget { Root, Body, LeftFoot, RightFoot, LeftHand, RightHand }
+	public enum AvatarTarget { LeftHand, RightHand }
 
 	public struct MatchTargetWeightMask
 	{
-		public Vector3 positionXYZWeight;
-		public float rotationWeight;
-		public MatchTargetWeightMask (Vector3 positionXYZWeight, float rotationWeight) { this.positionXYZWeight = positionXYZWeight; this.rotationWeight = rotationWeight; }
+		public MatchTargetWeightMask (Vector3 positionXYZWeight, float rotationWeight) { }
 	}
 
 	public struct AnimatorStateInfo

@@ -52,8 +52,6 @@ namespace UnityEngine
 			normal = normal.normalized;
 			tangent = (tangent - normal * Dot (tangent, normal)).normalized;
 		}
-
-		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Quaternion

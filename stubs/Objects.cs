@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public virtual string name { get; set; }
 		public static void Destroy (Object obj) { Engine.Destroy ((GameObject)obj); }
-		public override string ToString () { return name; }
 	}
 
 	public class GameObject : Object
@@ -25,7 +24,6 @@ namespace UnityEngine
 			Engine.objects.Add (this);
 		}
 
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive (bool value) { active = value; }
 		public Camera camera { get { return GetComponent<Camera> (); } }

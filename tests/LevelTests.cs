@@ -125,6 +125,23 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void BetweenSlideEnterAndSlideExitThePlayerSlidesOnHisOwn ()
+	{
+		Game.New ();
+		Game.Load ("Demo");
+		Scenes.Box ("in", new Vector3 (0, 1, 5), new Vector3 (6, 2, 1), "SlideEnter", true);
+		Scenes.Box ("out", new Vector3 (0, 1, 15), new Vector3 (6, 2, 1), "SlideExit", true);
+		Animator anim = GameObject.Find ("Dude").GetComponent<Animator> ();
+		Input.SetAxis ("Vertical", 1);
+		Assert.True (Scenes.PlayUntil (() => anim.GetBool ("Slide"), 100));
+		Input.SetAxis ("Vertical", 0);
+		Assert.True (Scenes.PlayUntil (() => !anim.GetBool ("Slide"), 200));
+		Assert.InRange (Player.position.z, 13, 15);
+		Engine.Frames (50);
+		Assert.Equal ("Demo", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void ThePlayerRidesAMovingPlatform ()
 	{
 		Game.New ();
