@@ -21,7 +21,5 @@ static class Game
 		Engine.Frames (2);
 	}
 
-	public static bool Shown (string name) { return NGUITools.GetActive (GameObject.Find (name)); }
-	public static string Label (string name) { return GameObject.Find (name).GetComponent<UILabel> ().text; }
 	public static void Click (string target, string message, object value = null) { GameObject.Find (target).SendMessage (message, value); }
 }

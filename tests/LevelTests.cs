@@ -15,12 +15,12 @@ public class LevelTests
 		gameplay.levelno = levelno;
 		PlayerPrefs.SetInt ("SoundButton", sound);
 		Game.Load ("Demo");
-		Assert.Equal (time, Game.Label ("TimeLabel"));
-		Assert.Equal ("0", Game.Label ("ScoreLabel"));
+		Assert.Equal (time, Scenes.Label ("TimeLabel"));
+		Assert.Equal ("0", Scenes.Label ("ScoreLabel"));
 		Assert.Equal (sound, Player.GetComponent<AudioSource> ().volume);
 		Assert.Equal (new[] { "com.games.apps.main.MainPanelActivity.hideplusOneButton(True)" }, AndroidJavaObject.calls);
-		Assert.False (Game.Shown ("GamePausePanel"));
-		Assert.True (Game.Shown ("Resumepanel"));
+		Assert.False (Scenes.Shown ("GamePausePanel"));
+		Assert.True (Scenes.Shown ("Resumepanel"));
 	}
 
 	[Fact]
@@ -197,7 +197,7 @@ public class LevelTests
 		Assert.Equal (700, gameplay.score);
 		Engine.Frame ();
 		Assert.Null (GameObject.Find ("shield"));
-		Assert.Equal ("700", Game.Label ("ScoreLabel"));
+		Assert.Equal ("700", Scenes.Label ("ScoreLabel"));
 	}
 
 	[Theory]
@@ -227,16 +227,16 @@ public class LevelTests
 		Game.Load ("Demo");
 		Game.Click ("player", "OnPauseClick");
 		Assert.Equal (0, Time.timeScale);
-		Assert.True (Game.Shown ("GamePausePanel"));
-		Assert.False (Game.Shown ("leftbutton") || Game.Shown ("jumpbutton") || Game.Shown ("Resumepanel"));
+		Assert.True (Scenes.Shown ("GamePausePanel"));
+		Assert.False (Scenes.Shown ("leftbutton") || Scenes.Shown ("jumpbutton") || Scenes.Shown ("Resumepanel"));
 		Engine.Frames (200);
-		Assert.Equal ("03:40", Game.Label ("TimeLabel"));
+		Assert.Equal ("03:40", Scenes.Label ("TimeLabel"));
 		Game.Click ("player", "OnResumeClick");
 		Assert.Contains ("com.games.apps.main.MainPanelActivity.hideStickeez()", AndroidJavaObject.calls);
-		Assert.True (Game.Shown ("leftbutton") && Game.Shown ("jumpbutton") && Game.Shown ("Resumepanel"));
-		Assert.False (Game.Shown ("GamePausePanel"));
+		Assert.True (Scenes.Shown ("leftbutton") && Scenes.Shown ("jumpbutton") && Scenes.Shown ("Resumepanel"));
+		Assert.False (Scenes.Shown ("GamePausePanel"));
 		Engine.Frames (210);
-		Assert.Equal ("03:36", Game.Label ("TimeLabel"));
+		Assert.Equal ("03:36", Scenes.Label ("TimeLabel"));
 	}
 
 	[Fact]
@@ -247,7 +247,7 @@ public class LevelTests
 		Input.PressKey (KeyCode.Escape);
 		Engine.Frame ();
 		Assert.Equal (0, Time.timeScale);
-		Assert.True (Game.Shown ("GamePausePanel"));
+		Assert.True (Scenes.Shown ("GamePausePanel"));
 		Input.PressKey (KeyCode.Escape);
 		Engine.Frame ();
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
@@ -263,7 +263,7 @@ public class LevelTests
 		Engine.Frames (2);
 		Assert.Equal ("level4", Application.loadedLevelName);
 		Assert.Equal (1, Time.timeScale);
-		Assert.True (Game.Shown ("Resumepanel"));
+		Assert.True (Scenes.Shown ("Resumepanel"));
 		Game.Click ("player", "OnMainMenuClick");
 		Engine.Frame ();
 		Assert.Equal ("MainMenu", Application.loadedLevelName);

@@ -8,27 +8,27 @@ public class MainMenuTests
 	{
 		Game.New ();
 		Game.Load ("MainMenu");
-		Assert.True (Game.Shown ("Panel_PrivacyPolicy"));
-		Assert.False (Game.Shown ("Panel_PrivacyPolicyAccept"));
+		Assert.True (Scenes.Shown ("Panel_PrivacyPolicy"));
+		Assert.False (Scenes.Shown ("Panel_PrivacyPolicyAccept"));
 		GameObject box = GameObject.Find ("CheckBox");
 
 		Game.Click ("PrivacyPolicy", "OnPrivacyCheckBoxButtonClick", box);
 		Game.Click ("PrivacyPolicy", "OnPrivacyOkButtonClick");
 		Assert.Equal ("check_bar", box.GetComponent<UISprite> ().spriteName);
-		Assert.True (Game.Shown ("Panel_PrivacyPolicyAccept"));
+		Assert.True (Scenes.Shown ("Panel_PrivacyPolicyAccept"));
 		Assert.False (PlayerPrefs.HasKey ("FirstTimeEntry"));
 
 		Game.Click ("PrivacyPolicy", "OnPrivacyBackButtonClick");
-		Assert.True (Game.Shown ("Panel_PrivacyPolicy"));
-		Assert.False (Game.Shown ("Panel_PrivacyPolicyAccept"));
+		Assert.True (Scenes.Shown ("Panel_PrivacyPolicy"));
+		Assert.False (Scenes.Shown ("Panel_PrivacyPolicyAccept"));
 
 		Game.Click ("PrivacyPolicy", "OnPrivacyCheckBoxButtonClick", box);
 		Game.Click ("PrivacyPolicy", "OnPrivacyOkButtonClick");
 		Assert.Equal (1, PlayerPrefs.GetInt ("FirstTimeEntry"));
 		Engine.Frames (2);
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
-		Assert.False (Game.Shown ("Panel_PrivacyPolicy"));
-		Assert.False (Game.Shown ("Panel_PrivacyPolicyAccept"));
+		Assert.False (Scenes.Shown ("Panel_PrivacyPolicy"));
+		Assert.False (Scenes.Shown ("Panel_PrivacyPolicyAccept"));
 	}
 
 	[Fact]

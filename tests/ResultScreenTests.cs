@@ -44,8 +44,8 @@ public class ResultScreenTests : IDisposable
 	public void ACompletionThatBeatsTheBestScoreGoesToTheLeaderboard ()
 	{
 		Result (true, 1700);
-		Assert.True (Game.Shown ("GameCompletePanel"));
-		Assert.False (Game.Shown ("GameOverPanel"));
+		Assert.True (Scenes.Shown ("GameCompletePanel"));
+		Assert.False (Scenes.Shown ("GameOverPanel"));
 		Assert.Contains ("com.games.apps.main.MainPanelActivity.submitScoreOnGBoard(1700, Best Score)", AndroidJavaObject.calls);
 	}
 
@@ -53,8 +53,8 @@ public class ResultScreenTests : IDisposable
 	public void AGameOverOrAScoreBelowTheBestIsNotPosted ()
 	{
 		Result (false, 1700);
-		Assert.True (Game.Shown ("GameOverPanel"));
-		Assert.False (Game.Shown ("GameCompletePanel"));
+		Assert.True (Scenes.Shown ("GameOverPanel"));
+		Assert.False (Scenes.Shown ("GameCompletePanel"));
 		Assert.DoesNotContain (AndroidJavaObject.calls, c => c.Contains ("submitScoreOnGBoard"));
 		Result (true, 1700, 1, () => PlayerPrefs.SetString ("ScoreId", "5000"));
 		Assert.DoesNotContain (AndroidJavaObject.calls, c => c.Contains ("submitScoreOnGBoard"));
@@ -84,8 +84,8 @@ public class ResultScreenTests : IDisposable
 		Dictionary<string, string> entry = Answer ();
 		Assert.Equal ("Submit Score Successfully!!!", notice.text);
 		Assert.Equal (("GAME_ID", "Ann", "1700", SystemInfo.deviceUniqueIdentifier), (entry ["gameid"], entry ["name"], entry ["score"], entry ["uid"]));
-		Assert.Equal ("Ann", Game.Label ("DefaultNameText"));
-		Assert.False (Game.Shown ("NameSprite") || Game.Shown ("SubmitButton") || Game.Shown ("Icon List"));
+		Assert.Equal ("Ann", Scenes.Label ("DefaultNameText"));
+		Assert.False (Scenes.Shown ("NameSprite") || Scenes.Shown ("SubmitButton") || Scenes.Shown ("Icon List"));
 	}
 
 	[Fact]
@@ -95,7 +95,7 @@ public class ResultScreenTests : IDisposable
 		Submit ("Enter Name");
 		Scenes.PlayUntil (() => false, 20, 10);
 		Assert.Empty (server.entries);
-		Assert.False (Game.Shown ("NoticeBoardText"));
+		Assert.False (Scenes.Shown ("NoticeBoardText"));
 	}
 
 	[Fact]
@@ -122,8 +122,8 @@ public class ResultScreenTests : IDisposable
 	public void ASavedNameIsShownInPlaceOfTheNameField ()
 	{
 		Result (true, 1700, 1, () => PlayerPrefs.SetString ("NameId", "Ann"));
-		Assert.Equal ("Ann", Game.Label ("DefaultNameText"));
-		Assert.False (Game.Shown ("NameSprite"));
+		Assert.Equal ("Ann", Scenes.Label ("DefaultNameText"));
+		Assert.False (Scenes.Shown ("NameSprite"));
 	}
 
 	[Fact]
@@ -149,7 +149,7 @@ public class ResultScreenTests : IDisposable
 	public void AfterTheLastLevelReplayTakesThePlaceOfNext ()
 	{
 		Result (true, 1700, 15);
-		Assert.False (Game.Shown ("NextButton"));
+		Assert.False (Scenes.Shown ("NextButton"));
 		Assert.Equal (new Vector3 (1, -1, 0), GameObject.Find ("ReplayButton").transform.localPosition);
 	}
 }

@@ -26,6 +26,9 @@ public static class Scenes
 		return done ();
 	}
 
+	public static bool Shown (string name) { return NGUITools.GetActive (GameObject.Find (name)); }
+	public static string Label (string name) { return GameObject.Find (name).GetComponent<UILabel> ().text; }
+
 	public static GameObject Child (string name, GameObject parent, Vector3 localPosition = default)
 	{
 		GameObject go = new GameObject (name);
