@@ -240,10 +240,11 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void EscapePausesAndFromThePauseLeavesForTheMainMenu ()
+	public void EscapePausesEvenOverAGapAndFromThePauseLeavesForTheMainMenu ()
 	{
 		Game.New ();
 		Game.Load ("Demo");
+		GameObject.Find ("road").transform.position += new Vector3 (0, 0, 5); // a gap under him
 		Input.PressKey (KeyCode.Escape);
 		Engine.Frame ();
 		Assert.Equal (0, Time.timeScale);

@@ -50,7 +50,7 @@ public class ResultScreenTests : IDisposable
 	}
 
 	[Fact]
-	public void AGameOverOrAScoreBelowTheBestIsNotPosted ()
+	public void AGameOverOrAScoreBelowTheBestIsNotPostedAndKeepsTheBest ()
 	{
 		Result (false, 1700);
 		Assert.True (Scenes.Shown ("GameOverPanel"));
@@ -58,6 +58,9 @@ public class ResultScreenTests : IDisposable
 		Assert.DoesNotContain (AndroidJavaObject.calls, c => c.Contains ("submitScoreOnGBoard"));
 		Result (true, 1700, 1, () => PlayerPrefs.SetString ("ScoreId", "5000"));
 		Assert.DoesNotContain (AndroidJavaObject.calls, c => c.Contains ("submitScoreOnGBoard"));
+		Submit ("Ann");
+		Assert.Equal ("5000", PlayerPrefs.GetString ("ScoreId"));
+		Answer ();
 	}
 
 	[Theory]

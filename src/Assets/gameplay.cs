@@ -235,7 +235,7 @@ public class gameplay : MonoBehaviour
             if(Vector3.Angle(hit.normal,Vector3.up) > slideLimit){
             }
     }
-       if(hit.collider.tag=="SlidingOb" || sliding)
+       if(hit.collider!=null && hit.collider.tag=="SlidingOb" || sliding)
        {
        	 	Vector3 hitNormal = hit.normal;
        	   	switchstate=slidestate;

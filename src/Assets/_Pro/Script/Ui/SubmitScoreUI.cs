@@ -235,6 +235,7 @@ GameObject nextbutton,replaybutton;
 	}
 
 	PlayerPrefs.SetString("NameId",NameId);
+	if(Convert.ToInt32(ScoreId)>Convert.ToInt32(PlayerPrefs.GetString("ScoreId")))
 	PlayerPrefs.SetString("ScoreId",ScoreId);
 
 	Debug.Log("NameId"+NameId);
