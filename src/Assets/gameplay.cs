@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections;
 using System;
 using UnityEngine;
 
@@ -8,8 +7,8 @@ public class gameplay : MonoBehaviour
     byte left=1;
     byte rightinput=2;
     CharacterController character;
-    byte leftvalue=5;
-    byte rightvalue=6;
+    const byte leftvalue=5;
+    const byte rightvalue=6;
     float filter=50f;
     Transform myTransform;
     float rayDistance;
@@ -125,8 +124,6 @@ public class gameplay : MonoBehaviour
        isGamOver=false;
        isGameComplete=false;
        rotationnew=Quaternion.Euler(0f,0f,0f);
-	isGamOver=false;
-	isGameComplete=false;
       if(!PlayerPrefs.HasKey("GH"))
       	PlayerPrefsX.SetIntArray("GH",new int[15]);
       if(levelno<=5)
@@ -228,7 +225,6 @@ public class gameplay : MonoBehaviour
 
     Vector3 rayOrigin = transform.position + character.center;
     if(Physics.SphereCast(rayOrigin,character.height/2,-transform.up,out hit,50f)){
-                float hitHeight = hit.distance;
     }
      else{
             Physics.Raycast(contactPoint + Vector3.up, -Vector3.up, out hit);
@@ -339,8 +335,8 @@ public class gameplay : MonoBehaviour
 
     String s=minutes.ToString("00")+":"+seconds.ToString("00");
 
- showTimelabel.GetComponent<UILabel>().text="" + s.ToString();
- showScorelabel.GetComponent<UILabel>().text="" + score.ToString ();
+ showTimelabel.GetComponent<UILabel>().text=s;
+ showScorelabel.GetComponent<UILabel>().text=score.ToString ();
        GUI.DrawTexture(new Rect ((Screen.width *380)/480, (Screen.height * 20) / 800, (Screen.width *89)/800,(Screen.height *44)/480),scorelabel);
 
        GUI.DrawTexture(new Rect ((Screen.width * 10) / 480, (Screen.height * 20) / 800, (Screen.width *89)/800,(Screen.height *44)/480),Timelabel);
@@ -1020,11 +1016,9 @@ public class gameplay : MonoBehaviour
     }
    void getposition()
    {
-   	byte value;
-   	  value= getvalue();
-   	  switch(value)
+   	  switch(getvalue())
    	  {
-   	  	case 5:
+   	  	case leftvalue:
    	  		if(characterpos==0)
    	  		{
    	  			characterpos=1;
@@ -1034,7 +1028,7 @@ public class gameplay : MonoBehaviour
    	  			characterpos=0;
    	  		}
    	  		break;
-   	  	case 6:
+   	  	case rightvalue:
    	  		if(characterpos==0)
    	  		{
    	  			characterpos=2;
