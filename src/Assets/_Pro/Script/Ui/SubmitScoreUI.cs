@@ -53,8 +53,7 @@ GameObject nextbutton,replaybutton;
 		NoticeBoardText=GameObject.Find("NoticeBoardText");
 		EditButton=GameObject.Find("EditName");
 		Character=GameObject.Find("Character");
-		 int iconId=UnityEngine.Random.Range(1,11);
-		IconId=iconId.ToString();
+		IconId=UnityEngine.Random.Range(1,11).ToString();
 
 		ScoreText=GameObject.Find("ScoreText");
 		SubmitButton=GameObject.Find("SubmitButton");
@@ -65,7 +64,7 @@ GameObject nextbutton,replaybutton;
 		NGUITools.SetActive(OkName,false);
 		if(NameId!="Enter Name")
 		{
-		DefaultNameText.GetComponent<UILabel>().text=NameId.ToString();
+		DefaultNameText.GetComponent<UILabel>().text=NameId;
 		NGUITools.SetActive(NameSprite,false);
 		
 		}
@@ -108,8 +107,7 @@ GameObject nextbutton,replaybutton;
 		StarId="5";
 		else
 		{
-		int s_id=UnityEngine.Random.Range(1,6);
-		StarId=s_id.ToString();
+		StarId=UnityEngine.Random.Range(1,6).ToString();
 		}
 		
 		
@@ -157,8 +155,6 @@ GameObject nextbutton,replaybutton;
 
 	void score()
 	{
-		DateTime d1=System.DateTime.Now;
-
 		score_Postdata=new WWWForm ();
 		score_Postdata.AddField("gameid", ApplicationID);
 		score_Postdata.AddField("name",NameId);
@@ -166,7 +162,7 @@ GameObject nextbutton,replaybutton;
 		score_Postdata.AddField("iconid",IconId);
 		score_Postdata.AddField("star",StarId);
 		score_Postdata.AddField("uid",DeviceUniqueID);
-		score_Postdata.AddField("date",d1.ToString());
+		score_Postdata.AddField("date",DateTime.Now.ToString());
 		StartCoroutine("submitscore");
 	}
 
@@ -208,9 +204,7 @@ GameObject nextbutton,replaybutton;
 
 	void character_id(GameObject go)
 	{
-	string name=go.name;
-	string[] m=name.Split("_"[0]);
-	IconId=m[1];
+	IconId=go.name.Split('_')[1];
 
 	Character.GetComponent<UISprite>().spriteName="character_"+IconId;
 
@@ -247,7 +241,7 @@ GameObject nextbutton,replaybutton;
 		NGUITools.SetActive(NameSprite,false);
 	}
 	NGUITools.SetActive(DefaultNameText,true);
-	DefaultNameText.GetComponent<UILabel>().text=NameId.ToString();
+	DefaultNameText.GetComponent<UILabel>().text=NameId;
 	if (NGUITools.GetActive(EditButton)) {
 		
 		NGUITools.SetActive(EditButton,false);
